@@ -1,0 +1,23 @@
+namespace Model
+{
+	using System.Runtime.Serialization;
+	using Telerik.OpenAccess;
+	using Telerik.OpenAccess.Metadata;
+	using Telerik.OpenAccess.Data.Common;
+	/// <summary>
+	/// Persisted by OpenAccess and serialized over WCF; only DataMember-marked members cross the
+	/// wire.
+	/// </summary>
+	[DataContract()]
+	[PersistentAttribute()]
+	public class ContactGroup
+	{
+		/// <summary>
+		/// Backing field holds the persisted value; the property passes it through unchanged, null
+		/// included.
+		/// </summary>
+		string _contactGroupName;
+		[DataMember()]
+		public string ContactGroupName { get { return _contactGroupName; } set { _contactGroupName = value; } }
+	}
+}
