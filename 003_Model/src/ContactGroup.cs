@@ -2,8 +2,6 @@ namespace Model
 {
 	using System.Runtime.Serialization;
 	using Telerik.OpenAccess;
-	using Telerik.OpenAccess.Metadata;
-	using Telerik.OpenAccess.Data.Common;
 	/// <summary>
 	/// Persisted by OpenAccess and serialized over WCF; only DataMember-marked members cross the
 	/// wire.
