@@ -33,16 +33,16 @@ namespace DataAccess
 				// Make Database look for our persistent classes in the dynamic assembly
 				// by finding the type we are using to build this accessor.
 				String dynamicMappingInfo = @"<openaccess><references><reference assemblyname='PLACEHOLDER' configrequired='True'/></references></openaccess>";
-				Assembly callback = theObjectScopeProvider1.GetType().Assembly;
+				Assembly assembly = theObjectScopeProvider1.GetType().Assembly;
 
 				// The mapping reference must name the assembly holding this provider, or its
 				// persistent classes are not found.
-				dynamicMappingInfo = dynamicMappingInfo.Replace("PLACEHOLDER", callback.GetName().Name);
+				dynamicMappingInfo = dynamicMappingInfo.Replace("PLACEHOLDER", assembly.GetName().Name);
 
 				System.Xml.XmlDocument metaData = new System.Xml.XmlDocument();
 				metaData.LoadXml(dynamicMappingInfo);
 
-				theObjectScopeProvider1.myDatabase = Telerik.OpenAccess.Database.Get("MyDatabaseConnection", metaData.DocumentElement, new Assembly[] { callback });
+				theObjectScopeProvider1.myDatabase = Telerik.OpenAccess.Database.Get("MyDatabaseConnection", metaData.DocumentElement, new Assembly[] { assembly });
 			}
 		}
 
