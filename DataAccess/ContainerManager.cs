@@ -1,4 +1,3 @@
-using System.Linq;
 using Telerik.OpenAccess;
 
 namespace DataAccess
@@ -11,16 +10,14 @@ namespace DataAccess
 		/// </summary>
 		public static ObjectContainer.ChangeSet LoadChangeSet<T>()
 		{
-			ObjectContainer.ChangeSet changeSet = null;
 			using (var scope = DataAccessScopeProvider.GetNewObjectScope())
 			{
-				var query = scope.Extent<T>().Select(q => q);
+				var query = scope.Extent<T>();
 				var container = new ObjectContainer();
 				var collector = new FetchGroupCollector("Default");
 				container.CopyFrom(scope, typeof(T).Name, query, collector);
-				changeSet = container.GetContent();
+				return container.GetContent();
 			}
-			return changeSet;
 		}
 		/// <summary>
 		/// Commits in a fresh scope; verification failures throw rather than being returned
@@ -28,12 +25,10 @@ namespace DataAccess
 		/// </summary>
 		public static ObjectContainer.ChangeSet SaveChangeSet(ObjectContainer.ChangeSet changeSet)
 		{
-			ObjectContainer.ChangeSet errorChangeSet = null;
 			using (var scope = DataAccessScopeProvider.GetNewObjectScope())
 			{
-				errorChangeSet = ObjectContainer.CommitChanges(changeSet, ObjectContainer.Verify.VerifyAndThrow, scope, true, true);
+				return ObjectContainer.CommitChanges(changeSet, ObjectContainer.Verify.VerifyAndThrow, scope, true, true);
 			}
-			return errorChangeSet;
 		}
 	}
 }
